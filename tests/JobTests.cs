@@ -34,7 +34,9 @@ public class JobTests
 
     private string Screen(string key) => m_scene.Screen()[key];
 
-    private int Right() => m_data.levels.Single(l => l.question == Screen("Question text")).solution;
+    private Level Current() => m_data.levels.Single(l => l.question == Screen("Question text"));
+
+    private int Right() => Current().solution;
 
     [Fact]
     public void StartShowsTitleAndRecordAndTurnsInputOnAfterAPause()
@@ -53,8 +55,7 @@ public class JobTests
     public void PlayShowsAQuestionWithItsAnswersAndACountdownFrom20()
     {
         Do("wait 1", "play");
-        Level level = m_data.levels.Single(l => l.question == Screen("Question text"));
-        for (int n = 1; n <= 4; n++) Assert.Equal(level.answers[n - 1], Screen("Answer" + n + " text"));
+        for (int n = 1; n <= 4; n++) Assert.Equal(Current().answers[n - 1], Screen("Answer" + n + " text"));
         Assert.Equal("SCORE : 0", Screen("GameScore text"));
         Assert.Equal("BackgroundEntry", Screen("Background clip"));
         Assert.Equal("GameEntry", Screen("Game clip"));
